@@ -17,13 +17,14 @@ namespace DrawMethod_DJYk
             foreach (var arg in args)
             {
                 var kv = arg.Split(new[] { '=' }, 2);
-                if (double.TryParse(kv[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var n))
+                var v = kv.Length > 1 ? kv[1] : "";
+                if (double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var n))
                 {
                     d[kv[0]] = n;
                 }
                 else
                 {
-                    s[kv[0]] = kv[1];
+                    s[kv[0]] = v;
                 }
             }
             var (names, draw) = new DrawMethod_DJYk().DrawMethod();
