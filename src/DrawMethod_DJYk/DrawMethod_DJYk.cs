@@ -58,7 +58,7 @@ namespace DrawMethod_DJYk
             var p11 = CCreateObject.CreatePline(ref points11[0], points11.Length, true);
             var p12 = CCreateObject.CreatePline(ref points12[0], points12.Length, true);
             var pArry1 = new ulong[] { p11, p12 };
-            var abc1 = CCreateObject.LoftSolid(ref pArry1[0], pArry1.Length);
+            var solid1 = CCreateObject.LoftSolid(ref pArry1[0], pArry1.Length);
             CCreateObject.ObjectDelete(p11);
             CCreateObject.ObjectDelete(p12);
 
@@ -68,7 +68,7 @@ namespace DrawMethod_DJYk
             var p21 = CCreateObject.CreatePline(ref points21[0], points21.Length, true);
             var p22 = CCreateObject.CreatePline(ref points22[0], points22.Length, true);
             var pArry2 = new ulong[] { p21, p22 };
-            var abc2 = CCreateObject.LoftSolid(ref pArry2[0], pArry2.Length);
+            var solid2 = CCreateObject.LoftSolid(ref pArry2[0], pArry2.Length);
             CCreateObject.ObjectDelete(p21);
             CCreateObject.ObjectDelete(p22);
 
@@ -79,7 +79,7 @@ namespace DrawMethod_DJYk
             var p23 = CCreateObject.CreatePline(ref points23[0], points23.Length, true);
             var p24 = CCreateObject.CreatePline(ref points24[0], points24.Length, true);
             var pArry3 = new ulong[] { p23, p24 };
-            var abc3 = CCreateObject.LoftSolid(ref pArry3[0], pArry3.Length);
+            var solid3 = CCreateObject.LoftSolid(ref pArry3[0], pArry3.Length);
             CCreateObject.ObjectDelete(p23);
             CCreateObject.ObjectDelete(p24);
 
@@ -89,7 +89,7 @@ namespace DrawMethod_DJYk
             var p31 = CCreateObject.CreatePline(ref points31[0], points31.Length, true);
             var p32 = CCreateObject.CreatePline(ref points32[0], points32.Length, true);
             var pArry4 = new ulong[] { p31, p32 };
-            var abc4 = CCreateObject.LoftSolid(ref pArry4[0], pArry4.Length);
+            var solid4 = CCreateObject.LoftSolid(ref pArry4[0], pArry4.Length);
             CCreateObject.ObjectDelete(p31);
             CCreateObject.ObjectDelete(p32);
 
@@ -102,7 +102,7 @@ namespace DrawMethod_DJYk
             var p41 = CCreateObject.CreatePline(ref points41[0], points41.Length, true);
             var p42 = CCreateObject.CreatePline(ref points42[0], points42.Length, true);
             var pArry5 = new ulong[] { p41, p42 };
-            var abc5 = CCreateObject.LoftSolid(ref pArry5[0], pArry5.Length);
+            var solid5 = CCreateObject.LoftSolid(ref pArry5[0], pArry5.Length);
             CCreateObject.ObjectDelete(p41);
             CCreateObject.ObjectDelete(p42);
 
@@ -113,7 +113,7 @@ namespace DrawMethod_DJYk
             var p51 = CCreateObject.CreatePline(ref points51[0], points51.Length, true);
             var p52 = CCreateObject.CreatePline(ref points52[0], points52.Length, true);
             var pArry6 = new ulong[] { p51, p52 };
-            var abc6 = CCreateObject.LoftSolid(ref pArry6[0], pArry6.Length);
+            var solid6 = CCreateObject.LoftSolid(ref pArry6[0], pArry6.Length);
             CCreateObject.ObjectDelete(p51);
             CCreateObject.ObjectDelete(p52);
 
@@ -122,7 +122,7 @@ namespace DrawMethod_DJYk
             var p61 = CCreateObject.CreatePline(ref points61[0], points61.Length, true);
             var p62 = CCreateObject.CreatePline(ref points62[0], points62.Length, true);
             var pArry7 = new ulong[] { p61, p62 };
-            var abc7 = CCreateObject.LoftSolid(ref pArry7[0], pArry7.Length);
+            var solid7 = CCreateObject.LoftSolid(ref pArry7[0], pArry7.Length);
             CCreateObject.ObjectDelete(p61);
             CCreateObject.ObjectDelete(p62);
 
@@ -131,7 +131,7 @@ namespace DrawMethod_DJYk
             var p71 = CCreateObject.CreatePline(ref points71[0], points71.Length, true);
             var p72 = CCreateObject.CreatePline(ref points72[0], points72.Length, true);
             var pArry9 = new ulong[] { p71, p72 };
-            var abc9 = CCreateObject.LoftSolid(ref pArry9[0], pArry9.Length);
+            var solid9 = CCreateObject.LoftSolid(ref pArry9[0], pArry9.Length);
             CCreateObject.ObjectDelete(p71);
             CCreateObject.ObjectDelete(p72);
 
@@ -141,24 +141,24 @@ namespace DrawMethod_DJYk
             var p7 = CCreateObject.CreatePline(ref points7[0], points7.Length, true);
             var p8 = CCreateObject.CreatePline(ref points8[0], points8.Length, true);
             var pArry8 = new ulong[] { p7, p8 };
-            var abc8 = CCreateObject.LoftSolid(ref pArry8[0], pArry8.Length);
+            var solid8 = CCreateObject.LoftSolid(ref pArry8[0], pArry8.Length);
             CCreateObject.ObjectDelete(p7);
             CCreateObject.ObjectDelete(p8);
-            var ccc = new ulong[] { abc1, abc2, abc3, abc4, abc5, abc6, abc7, abc9, abc8};
-            var abc = CCreateObject.BoolUnion(ref ccc[0], ccc.Length);
-            CCreateObject.ObjectTransform_Z(abc, angle);
-            CCreateObject.ObjectMove(abc, new Point(0, 0, 0), new Point(x,y,z1));
+            var solids = new ulong[] { solid1, solid2, solid3, solid4, solid5, solid6, solid7, solid9, solid8};
+            var solid = CCreateObject.BoolUnion(ref solids[0], solids.Length);
+            CCreateObject.ObjectTransform_Z(solid, angle);
+            CCreateObject.ObjectMove(solid, new Point(0, 0, 0), new Point(x,y,z1));
             foreach (var item in s)
             {
-                Tools.AddXData(abc, item.Key, item.Value);
+                Tools.AddXData(solid, item.Key, item.Value);
             }
             foreach (var item in d)
             {
-                Tools.AddXData(abc, item.Key, item.Value.ToString());
+                Tools.AddXData(solid, item.Key, item.Value.ToString());
             }
             var color=(System.Drawing.Color)new System.Web.UI.WebControls.WebColorConverter().ConvertFromString(s["color"]);
-            Tools.SetObjectColor(abc, color.R, color.G, color.B);
-            VolumeDiff.SetDiffOption(this, abc, d["桩号"], "路基", false);
+            Tools.SetObjectColor(solid, color.R, color.G, color.B);
+            VolumeDiff.SetDiffOption(this, solid, d["桩号"], "路基", false);
         }
     }
 }
